@@ -196,6 +196,8 @@ public class Manager : MonoBehaviour
     {
         PlayerPrefs.SetInt("playerDeaths", 0);
         PlayerPrefs.SetInt("playerRooms", 0);
+        totalDeaths = 0;
+        totalRooms = 0;
     }
 
     public void wallCheck()

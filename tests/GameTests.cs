@@ -101,4 +101,16 @@ public class GameTests
         new Host().Press("up");
         Assert.Equal(5, Manager.totalRooms);
     }
+
+    [Fact]
+    public void ResetZeroesTheSavedCounters()
+    {
+        Manager.totalDeaths = 3;
+        Manager.totalRooms = 4;
+        Host host = new Host();
+        host.Press("scene 3");
+        Assert.Contains("deathCounter: 0", host.Press("reset"));
+        host.Send("OnDisable");
+        Assert.Contains("\"deaths\":0", File.ReadAllText(Path.Combine(folder, "player.sin")));
+    }
 }
