@@ -11,7 +11,7 @@ using UnityEngine.SceneManagement;
 public class Host
 {
     private const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-    public List<MonoBehaviour> scene = new List<MonoBehaviour>();
+    private List<MonoBehaviour> scene = new List<MonoBehaviour>();
     public Manager manager;
     private int nextScene = -1;
 
