@@ -148,12 +148,12 @@ public class Manager : MonoBehaviour
                 if (turnCounter > 4)
                 {
 
-                    // Each move changes both axes, so the enemy steps diagonally by one cell.
+                    // Each move steps one cell toward the player on each axis they do not share.
                     if (enemyX < playerX)
                     {
                         enemyX++;
                     }
-                    else
+                    else if (enemyX > playerX)
                     {
                         enemyX--;
                     }
@@ -161,7 +161,7 @@ public class Manager : MonoBehaviour
                     {
                         enemyY++;
                     }
-                    else
+                    else if (enemyY > playerY)
                     {
                         enemyY--;
                     }

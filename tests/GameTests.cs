@@ -66,8 +66,10 @@ public class GameTests
     public void EnemyInRoomTwoWarnsThenCatches()
     {
         Host host = AtCorner(OpenDoor());
-        // Waiting at 0,0, the enemy from 5,15 comes within two cells on the 30th turn and catches on the 34th.
-        Assert.Contains("playerStatus: Danger", Press(host, "up", 10));
+        host.Press("right");
+        // Waiting at 1,0, the enemy from 5,15 comes within two cells on the 30th turn and, once it
+        // shares the player's column, walks straight in to catch on the 34th.
+        Assert.Contains("playerStatus: Danger", Press(host, "up", 9));
         Assert.Equal(new List<string> { "deathCounter: 1", "roomCounter: 2" }, Press(host, "up", 4));
     }
 
