@@ -10,7 +10,7 @@ using UnityEngine.SceneManagement;
 
 public class Host
 {
-    private const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+    private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
     private List<MonoBehaviour> scene = new List<MonoBehaviour>();
     public Manager manager;
     private int nextScene = -1;
@@ -65,7 +65,7 @@ public class Host
 
     private void Add(MonoBehaviour script)
     {
-        foreach (FieldInfo field in script.GetType().GetFields(Fields))
+        foreach (FieldInfo field in script.GetType().GetFields(Members))
         {
             if (field.FieldType == typeof(Text))
             {
@@ -79,7 +79,7 @@ public class Host
     {
         foreach (MonoBehaviour script in scene)
         {
-            script.GetType().GetMethod(message, Fields)?.Invoke(script, null);
+            script.GetType().GetMethod(message, Members)?.Invoke(script, null);
         }
     }
 
@@ -105,7 +105,7 @@ public class Host
         List<string> texts = new List<string>();
         foreach (MonoBehaviour script in scene)
         {
-            foreach (FieldInfo field in script.GetType().GetFields(Fields))
+            foreach (FieldInfo field in script.GetType().GetFields(Members))
             {
                 if (field.GetValue(script) is Text text)
                 {
